@@ -52,8 +52,40 @@ public class ButtonScript : MonoBehaviour {
             SceneManager.LoadScene("Title");
             return;
         }
+        // Scrap choice: 3 head, 4 arm, 7 pack, 8 one leg.
+        if (ButtonID == 3)
+        {
+            Scrap("HasHead");
+            return;
+        }
+        if (ButtonID == 4)
+        {
+            Scrap("HasArm");
+            return;
+        }
+        if (ButtonID == 7)
+        {
+            Scrap("HasPack");
+            return;
+        }
+        if (ButtonID == 8)
+        {
+            Scrap("NumLegs");
+            return;
+        }
 
 
+    }
+
+    // Takes one of the part away and starts the next level; a part already gone can't be scrapped.
+    void Scrap(string part)
+    {
+        int left = PlayerPrefs.GetInt(part);
+        if (left > 0)
+        {
+            PlayerPrefs.SetInt(part, left - 1);
+            SceneManager.LoadScene("Game");
+        }
     }
 
     }
