@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The engine's part: the game's six scenes, made in code as the engine would load them. The art
-/// is missing, so every sprite is a blank placeholder with a name.
+/// and sounds are missing, so every sprite and clip is a blank placeholder with a name.
 /// </summary>
 public static class Scenes
 {
@@ -28,6 +28,8 @@ public static class Scenes
         LandMaker landMaker = sky.AddComponent<LandMaker>();
         landMaker.land = Engine.Prefab(Box(Make("Land", 0, 0), 1, 1));
         landMaker.health = Make("Health", -7, 3).transform;
+        sky.AddComponent<AudioSource>();
+        sky.AddComponent<SoundScript>().clips = new[] { "shot", "boom", "ouch", "thump", "alienhit", "bomb", "duh", "cheese", "jet" }.Select(n => new AudioClip { name = n }).ToArray();
         Make("Fuel", -7, 3.6f).AddComponent<BarScript>();
 
         GameObject guy = Make("Guy", -7.5f, -3.5f);

@@ -266,4 +266,17 @@ public class GameTests
         Do("wait 600");
         Assert.Equal(0.72f, Find("Fuel").localScale.x, 3);
     }
+
+    [Fact]
+    public void JetRequestPlaysItsSoundOnce()
+    {
+        StringWriter printed = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(printed);
+        StartGame();
+        Do("press W", "wait 1");
+        Console.SetOut(console);
+        Assert.Contains("sound: jet", printed.ToString());
+        Assert.Equal(0, Pref("NeedJetSound"));
+    }
 }

@@ -34,7 +34,7 @@ namespace UnityEngine
                 {
                     if (behaviour.started || objects[i].destroyed) continue;
                     behaviour.started = true;
-                    behaviour.gameObject.SendMessage("Start");
+                    GameObject.Call(behaviour, "Start");
                 }
             }
             foreach (GameObject gameObject in objects.ToList())

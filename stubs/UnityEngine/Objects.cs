@@ -39,9 +39,14 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToList())
             {
-                MethodInfo info = behaviour.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                info?.Invoke(behaviour, info.GetParameters().Length == 0 ? null : new[] { value });
+                Call(behaviour, method, value);
             }
+        }
+
+        internal static void Call(MonoBehaviour behaviour, string method, object value = null)
+        {
+            MethodInfo info = behaviour.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            info?.Invoke(behaviour, info.GetParameters().Length == 0 ? null : new[] { value });
         }
 
         public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.name == name && !o.destroyed);
@@ -150,5 +155,16 @@ namespace UnityEngine
     {
         public GameObject gameObject;
         public ContactPoint2D[] contacts;
+    }
+
+    public class AudioClip
+    {
+        public string name;
+    }
+
+    // Stand-in for the sound device: a clip is played by printing its name.
+    public class AudioSource : Component
+    {
+        public void PlayOneShot(AudioClip clip) => Console.WriteLine("sound: " + clip.name);
     }
 }
