@@ -98,8 +98,6 @@ namespace UnityEngine
             return null;
         }
 
-        public T GetComponentInChildren<T>() where T : Component => gameObject.GetComponentInChildren<T>();
-
         // Copies the object into the scene with its components and their public fields.
         public static Transform Instantiate(Transform original, Vector3 position, Quaternion rotation)
         {
