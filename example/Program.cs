@@ -23,7 +23,7 @@ public static class Program
     {
         string[] word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         string command = word.Length > 0 ? word[0] : "";
-        int frames = 1;
+        int frames;
         if (command == "click" && word.Length == 2 && GameObject.Find(word[1]) != null)
         {
             GameObject.Find(word[1]).SendMessage("OnMouseDown");
