@@ -73,6 +73,7 @@ public class GuyScript : MonoBehaviour {
             Vector3 noig = transform.position;
             noig.x += Random.Range(-0.3f, 0.3f);
             noig.y += Random.Range(-0.3f, 0.3f);
+            transform.position = noig;
 
             transform.rotation = Quaternion.identity;
             transform.Rotate(0,0, Random.Range(-70f, 70f));
@@ -151,6 +152,8 @@ public class GuyScript : MonoBehaviour {
                 PlayerPrefs.SetInt("NeedDuh", 1);
                 // Shortens the wait before the next random input.
                 badtimer *= 0.3f;
+                // Random cheese drops once: zeroing presstimer clears badpress at the frame's end.
+                presstimer = 0;
             }
 
             Transform chee = Instantiate(cheese, new Vector3(transform.position.x + Random.Range(-0.1f, 0.1f), transform.position.y - 0.4f, -3), Quaternion.identity);

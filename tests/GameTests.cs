@@ -166,6 +166,18 @@ public class GameTests
         Vector3 start = Find("Guy").position;
         Do("wait 300");
         Assert.NotEqual(start.x, Find("Guy").position.x);
+
+        // A random cheese press drops one cheese, not one a frame while it is held.
+        int cheeses = 0, droppedAt = -2;
+        for (int i = 0; i < 600; i++)
+        {
+            Do("wait 1");
+            if (Engine.objects.Count(o => o.name == "Cheese") == cheeses) continue;
+            Assert.NotEqual(i - 1, droppedAt);
+            cheeses = Engine.objects.Count(o => o.name == "Cheese");
+            droppedAt = i;
+        }
+        Assert.True(cheeses > 0);
     }
 
     [Fact]
