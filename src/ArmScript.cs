@@ -64,8 +64,8 @@ public class ArmScript : MonoBehaviour {
         transform.rotation = Quaternion.identity;
         transform.Rotate(new Vector3(0, 0, rot));
 
-        cos = Mathf.Cos(0.017453292f * rot);
-        sin = Mathf.Sin(0.017453292f * rot);
+        cos = Mathf.Cos(Mathf.Deg2Rad * rot);
+        sin = Mathf.Sin(Mathf.Deg2Rad * rot);
 
         // Sprite flips by negative x scale when facing right, so the horizontal component is
         // flipped to match.

@@ -30,6 +30,8 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public const float Deg2Rad = MathF.PI / 180;
+
         public static float Abs(float f) => Math.Abs(f);
         public static float Cos(float f) => MathF.Cos(f);
         public static float Sin(float f) => MathF.Sin(f);
