@@ -77,8 +77,8 @@ public class ArmScript : MonoBehaviour {
         if(Input.GetButtonDown("Fire1"))
         {
             // Spawns 0.6 units along the arm so the shot starts clear of the robot's own collider.
-            Transform cak = Instantiate(shot, new Vector3(transform.position.x + 0.6f * sin,transform.position.y + 0.6f*cos), Quaternion.identity);
-            cak.GetComponent<Rigidbody2D>().velocity = new Vector3(sin * 3, cos * 3, 0);
+            Transform newshot = Instantiate(shot, new Vector3(transform.position.x + 0.6f * sin,transform.position.y + 0.6f*cos), Quaternion.identity);
+            newshot.GetComponent<Rigidbody2D>().velocity = new Vector3(sin * 3, cos * 3, 0);
             PlayerPrefs.SetInt("NeedShot", 1);
         }
 

@@ -70,10 +70,10 @@ public class GuyScript : MonoBehaviour {
 
 
 
-            Vector3 noig = transform.position;
-            noig.x += Random.Range(-0.3f, 0.3f);
-            noig.y += Random.Range(-0.3f, 0.3f);
-            transform.position = noig;
+            Vector3 shaken = transform.position;
+            shaken.x += Random.Range(-0.3f, 0.3f);
+            shaken.y += Random.Range(-0.3f, 0.3f);
+            transform.position = shaken;
 
             transform.rotation = Quaternion.identity;
             transform.Rotate(0,0, Random.Range(-70f, 70f));
