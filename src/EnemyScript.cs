@@ -92,7 +92,7 @@ public class EnemyScript : MonoBehaviour {
         if(shottimer < 0 && Random.Range(0f,3)<2*Time.deltaTime)
         {
 
-            Transform aBomb = Instantiate(bomb, new Vector3(transform.position.x + Random.Range(-0.1f, 0.1f), transform.position.y - 0.7f, -0.5f), Quaternion.identity);
+            Instantiate(bomb, new Vector3(transform.position.x + Random.Range(-0.1f, 0.1f), transform.position.y - 0.7f, -0.5f), Quaternion.identity);
             PlayerPrefs.SetInt("NeedBomb", 1);
 
             // Cooldown lengthens with level: level 1 gives 0.4 s, level 5 gives 0.8 s.
