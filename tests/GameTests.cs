@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Plays the game through the example's scenes and typed commands, frame by frame, one job a test.
+/// Plays the game through the example's scenes and typed commands, frame by frame, one test for each thing the game does.
 /// </summary>
 public class GameTests
 {
